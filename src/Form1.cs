@@ -73,7 +73,7 @@ namespace FilmPrint
 
             //  .NET Remoting用
             //  IpcChannel
-            ChannelServices.RegisterChannel(new IpcServerChannel("FilmPrintProcess"), true);
+            ChannelServices.RegisterChannel(new IpcServerChannel("FilmPrintProcess"), Environment.OSVersion.Platform == PlatformID.Win32NT);
             remObjFilmPrint = new RemoteFilmPrint();
             SetApiFunction();
             RemotingServices.Marshal(remObjFilmPrint, "FilmPrint", typeof(RemoteFilmPrint));

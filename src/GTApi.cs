@@ -115,6 +115,14 @@ public struct GTDATA
 }
 
 /// <summary>
+/// The printer API's print option structure, passed to the option and image printing functions.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Pack = 1), Serializable]
+public struct GTOPTION
+{
+}
+
+/// <summary>
 /// Static P/Invoke bindings to GTXproApi.dll. Most members return the native int result directly,
 /// and the few managed wrappers catch exceptions and return a negative code instead.
 /// </summary>

@@ -31,6 +31,17 @@ namespace FilmPrint
         Deleted=4,   //  削除
     }
 
+    /// <summary>
+    /// A job's state as GetJobStatus reports it to remote callers, numbered in JobStatus's order.
+    /// </summary>
+    public enum JobRunStatus {
+        Waiting=0,   //  印刷前
+        Processing=1,    //  印刷処理中
+        Error=2, //  エラー
+        Finished=3,  //  終了
+        Printing=4,  //  印刷中
+    }
+
     public enum FilmPrintStatus
     {
         Pause = 0,   //  一時停止中
