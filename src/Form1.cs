@@ -624,7 +624,7 @@ namespace FilmPrint
                 {
                     this.Invoke((MethodInvoker)delegate
                     {
-                        DataGridViewPrintJobs.Rows.RemoveAt(index);
+                        printDataSet.PrintDataTable.Rows.RemoveAt(index);
 
                         //  キューが空になったら現在のジョブも消す。
                         if (printDataSet.PrintDataTable.Rows.Count < 1)
