@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -29,6 +30,10 @@ namespace FilmPrint
                     // this process, so startup continues.
                     hasHandle = true;
                 }
+                // Mono's named mutexes are per process: there a lock on a file in the temp
+                // folder, held until the process ends, tells of an instance in another process.
+                if (hasHandle && Environment.OSVersion.Platform != PlatformID.Win32NT)
+                    hasHandle = LockInstanceFile(appName);
                 //アプリケーションの起動が2個目か調べる
                 if (hasHandle == false)
                 {
@@ -48,6 +53,22 @@ namespace FilmPrint
                 if (hasHandle)
                     mutex.ReleaseMutex();
                 mutex.Close();
+            }
+        }
+
+        private static FileStream instanceLock;
+
+        private static bool LockInstanceFile(string appName)
+        {
+            instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), appName + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                instanceLock.Lock(0, 1);
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
             }
         }
     }

@@ -105,11 +105,21 @@ namespace FilmPrint.Tests
             return text;
         }
 
-        /// <summary>Sends keys to the window of that title as the X server would from a keyboard.</summary>
+        /// <summary>Runs xdotool, as the X server would take input from a user; returns what it prints.</summary>
+        public static string Xdotool(string arguments)
+        {
+            using (var xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output;
+            }
+        }
+
+        /// <summary>Clicks the window of that title and types the keys into it.</summary>
         public static void Keys(string title, string keys)
         {
-            using (var xdotool = Process.Start(new ProcessStartInfo("xdotool", "search --name ^" + title + "$ windowfocus mousemove --window %1 20 315 click 1 " + keys) { UseShellExecute = false }))
-                xdotool.WaitForExit();
+            Xdotool("search --name ^" + title + "$ windowfocus mousemove --window %1 20 315 click 1 " + keys);
             Thread.Sleep(500);
         }
 

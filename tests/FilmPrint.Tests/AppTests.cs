@@ -38,10 +38,24 @@ namespace FilmPrint.Tests
         }
 
         [Fact]
-        public void StartOpensTheWindowWithItsSettingsFolderAndRemoteObject()
+        public void StartOpensOneInstanceWithItsSettingsFolderAndRemoteObject()
         {
             Assert.True(Directory.Exists(Path.Combine(app.Dir, "ExampleMaker", "FilmPrint")));
             Assert.Equal("0,,0", app.Status());
+
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FilmPrint.exe");
+            using (var second = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", exe) { UseShellExecute = false }))
+            {
+                try
+                {
+                    App.WaitFor(() => App.Xdotool("search --name . getwindowname %@").Split('\n').Contains(Properties.Resources.ErrMsgTitle));
+                    Assert.False(second.HasExited);
+                }
+                finally
+                {
+                    second.Kill();
+                }
+            }
         }
 
         [Fact]
