@@ -36,18 +36,12 @@ namespace FilmPrint.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
             Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", Printers);
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            UiThread = StartMain();
+            UiThread = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
+            UiThread.SetApartmentState(ApartmentState.STA);
+            UiThread.Start();
             Form = WaitFor(() => Application.OpenForms.OfType<Form1>().FirstOrDefault(f => f.Visible));
             ChannelServices.RegisterChannel(new IpcClientChannel(new Hashtable { ["name"] = "FilmPrint.Tests" }, null), false);
             Remote = (RemoteFilmPrint)Activator.GetObject(typeof(RemoteFilmPrint), "ipc://FilmPrintProcess/FilmPrint");
-        }
-
-        public static Thread StartMain()
-        {
-            var thread = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return thread;
         }
 
         public static T WaitFor<T>(Func<T> probe, int seconds = 60)
@@ -163,7 +157,7 @@ namespace FilmPrint.Tests
         /// <summary>Ends any run and empties the queue, so each test starts in Pause.</summary>
         public void Idle()
         {
-            if (Status().StartsWith("1,") || Status().StartsWith("2,"))
+            if (!Status().StartsWith("0,"))
             {
                 Remote.PauseFilmPrint();
                 WaitFor(() => Status().StartsWith("0,"));
