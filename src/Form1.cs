@@ -260,7 +260,7 @@ namespace FilmPrint
             {
                 return;
             }
-            Error error = DeleteJob(DataGridViewPrintJobs.CurrentRow.Index);
+            Error error = DeleteJob(DataGridViewPrintJobs.SelectedRows.Count > 0 ? DataGridViewPrintJobs.SelectedRows[0].Index : 0);
 
             if (error.code < ErrCode.NO_ERROR)
             {

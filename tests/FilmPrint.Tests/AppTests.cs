@@ -134,23 +134,29 @@ namespace FilmPrint.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheSelectedRowAndLogsItDeletedButNotWhilePrinting()
+        public void DeleteRemovesTheSelectedRowOrElseTheFirstAndLogsItDeletedButNotWhilePrinting()
         {
             string first = app.AddJob(1);
             string second = app.AddJob(2);
-            app.Ui(() =>
-            {
-                var grid = app.Control<DataGridView>("DataGridViewPrintJobs");
-                grid.CurrentCell = grid.Rows[1].Cells[0];
-                app.Control<Button>("ButtonDelete").PerformClick();
-            });
+            var grid = app.Ui(() => app.Control<DataGridView>("DataGridViewPrintJobs"));
+            // As a click on the row's header does: the row is selected, the current cell stays.
+            app.Ui(() => grid.Rows[1].Selected = true);
+            app.Ui(() => app.Control<Button>("ButtonDelete").PerformClick());
             Assert.Single(Rows());
             Assert.StartsWith(first + ",", Rows()[0]);
             Assert.Contains("Deleted," + second + ",", app.Log());
             Assert.Equal((int)ErrCode.DJ_NOT_FOUND, app.Remote.DeleteJob(second));
 
+            string third = app.AddJob(3);
+            app.Ui(grid.ClearSelection);
+            app.Ui(() => app.Control<Button>("ButtonDelete").PerformClick());
+            Assert.Single(Rows());
+            Assert.StartsWith(third + ",", Rows()[0]);
+            Assert.Contains("Deleted," + first + ",", app.Log());
+            Assert.True(app.Ui(() => app.Form.Visible));
+
             Assert.Equal(0, app.Remote.StartFilmPrint("Roll Printer A"));
-            Assert.Equal((int)ErrCode.DJ_PROCESSING, app.Remote.DeleteJob(first));
+            Assert.Equal((int)ErrCode.DJ_PROCESSING, app.Remote.DeleteJob(third));
         }
 
         [Fact]
