@@ -201,7 +201,7 @@ namespace FilmPrint.Tests
             Assert.Equal(0, app.Remote.PauseFilmPrint());
 
             App.WaitFor(() => app.Status().StartsWith("0,"));
-            Assert.Equal("Pause", app.StatusBox());
+            App.WaitFor(() => app.StatusBox() == "Pause");
             Assert.Single(Rows());
             Assert.EndsWith(",3,1", app.Query(f => app.Remote.GetJobStatus(id, f)));
         }
@@ -262,8 +262,8 @@ namespace FilmPrint.Tests
             {
                 app.Ui(() => app.Control<Button>("ButtonStart").PerformClick());
                 App.WaitFor(() => app.Status().StartsWith("2,"));
-                Assert.Equal("Error\r\n" + CommonLocal.GetErrorMessage(ErrCode.IS_ERROR), app.StatusBox());
-                Assert.True(app.Ui(() => app.Control<Button>("ButtonClearJob").Enabled));
+                App.WaitFor(() => app.StatusBox() == "Error\r\n" + CommonLocal.GetErrorMessage(ErrCode.IS_ERROR));
+                App.WaitFor(() => app.Ui(() => app.Control<Button>("ButtonClearJob").Enabled));
             }
             finally
             {
