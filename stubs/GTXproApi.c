@@ -61,13 +61,19 @@ static void to_utf8(const uint16_t *w, char *out, size_t size)
     out[n] = '\0';
 }
 
+/* The installed printers' names, separated by ';', from GTXPRO_PRINTERS. */
+static void read_printers(char *list, size_t size)
+{
+    const char *env = getenv("GTXPRO_PRINTERS");
+    snprintf(list, size, "%s", env ? env : "");
+}
+
 /* The installed printer of that name, or NULL. */
 static struct printer *find(const uint16_t *wname)
 {
     char name[256], list[4096];
     to_utf8(wname, name, sizeof name);
-    const char *env = getenv("GTXPRO_PRINTERS");
-    snprintf(list, sizeof list, "%s", env ? env : "");
+    read_printers(list, sizeof list);
     int i = 0;
     for (char *tok = strtok(list, ";"); tok && i < 16; tok = strtok(NULL, ";"), i++) {
         if (strcmp(tok, name) != 0)
@@ -89,8 +95,7 @@ int GTXproCheckStatus(void)
 int GTXproEnumPrinters(int (*callback)(const char *))
 {
     char list[4096];
-    const char *env = getenv("GTXPRO_PRINTERS");
-    snprintf(list, sizeof list, "%s", env ? env : "");
+    read_printers(list, sizeof list);
     for (char *tok = strtok(list, ";"); tok; tok = strtok(NULL, ";"))
         if (!callback(tok))
             break;

@@ -37,6 +37,11 @@ namespace FilmPrint.Tests
                 .Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray());
         }
 
+        private string[] Printers()
+        {
+            return app.Ui(() => app.Control<ComboBox>("ComboBoxPrinters").Items.Cast<string>().ToArray());
+        }
+
         [Fact]
         public void StartOpensOneInstanceWithItsSettingsFolderAndRemoteObject()
         {
@@ -61,15 +66,14 @@ namespace FilmPrint.Tests
         [Fact]
         public void PrinterListKeepsRollPrintersButNotFileOutput()
         {
-            Func<string[]> listed = () => app.Ui(() => app.Control<ComboBox>("ComboBoxPrinters").Items.Cast<string>().ToArray());
-            Assert.Equal(new[] { "Roll Printer A", "Roll Printer B" }, listed());
+            Assert.Equal(new[] { "Roll Printer A", "Roll Printer B" }, Printers());
             Assert.Equal("Roll Printer A", app.Ui(() => app.Control<ComboBox>("ComboBoxPrinters").SelectedItem));
 
             Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", "Sheet Printer;Roll Printer B");
             try
             {
                 app.Ui(() => app.Control<Button>("ButtonSearch").PerformClick());
-                Assert.Equal(new[] { "Roll Printer B" }, listed());
+                Assert.Equal(new[] { "Roll Printer B" }, Printers());
             }
             finally
             {
@@ -230,7 +234,7 @@ namespace FilmPrint.Tests
             App.Keys("FilmPrint", "key ctrl+F11");
             Debug debug = App.OpenForm<Debug>();
             debug.Invoke((MethodInvoker)(() => App.Control<Button>(debug, "button1").PerformClick()));
-            Assert.Equal(new[] { Common.VIRTUAL_PRINTER }, app.Ui(() => app.Control<ComboBox>("ComboBoxPrinters").Items.Cast<string>().ToArray()));
+            Assert.Equal(new[] { Common.VIRTUAL_PRINTER }, Printers());
             return debug;
         }
 
