@@ -68,8 +68,8 @@ namespace FilmPrint
 
         /// <summary>
         /// Closing detaches the set-virtual-printer handlers and asks for status events to be
-        /// removed. It then cancels the close and hides the form, so the instance and its controls
-        /// survive.
+        /// removed. A close by the user is then cancelled and the form hidden, so the instance and
+        /// its controls survive; an application exit or shutdown goes on.
         /// </summary>
         private void Debug_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -83,8 +83,11 @@ namespace FilmPrint
                 this.OnRemoveChangeVPStatusEvent();
             }
 
-            e.Cancel = true;
-            this.Visible = false;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Visible = false;
+            }
         }
 
         /// <summary>

@@ -204,7 +204,7 @@ namespace FilmPrint
             }
             catch (Exception)
             {
-
+                ShowErrorMessage(ErrCode.PRINT_DATA_READ_FAILED);
             }
         }
 
@@ -327,13 +327,16 @@ namespace FilmPrint
 
         private void ChangeStatusToPreparing()
         {
-            ComboBoxPrinters.Enabled = false;
-            ButtonSearch.Enabled = false;
-            ButtonStart.Enabled  = false;
-            ButtonPause.Enabled  = false;
-            ButtonAdd.Enabled   = false;
-            ButtonDelete.Enabled = false;
-            ButtonClearJob.Enabled = false;
+            this.Invoke((MethodInvoker)delegate
+            {
+                ComboBoxPrinters.Enabled = false;
+                ButtonSearch.Enabled = false;
+                ButtonStart.Enabled  = false;
+                ButtonPause.Enabled  = false;
+                ButtonAdd.Enabled   = false;
+                ButtonDelete.Enabled = false;
+                ButtonClearJob.Enabled = false;
+            });
         }
 
         private void ChangeStatusToProcessing()
@@ -779,7 +782,7 @@ namespace FilmPrint
                 return -10114;
             }
             Error error =ClearJob();
-            ChangeStatusToJobClear();
+            if (error.code == ErrCode.NO_ERROR) ChangeStatusToJobClear();
             return (int)error.code;
         }
 
@@ -816,6 +819,13 @@ namespace FilmPrint
 
             //  プリンター確定
             Error error = Start(printer);
+            //  失敗したらボタンを今の状態に戻す
+            if (error.code < ErrCode.NO_ERROR)
+            {
+                if (CommonLocal.filmPrintInfo.appStatus == FilmPrintStatus.Error) ChangeStatusToError();
+                else if (PrintProc.processing) ChangeStatusToProcessing();
+                else ChangeStatusToPause();
+            }
             return (int)error.code;
         }
 

@@ -218,11 +218,16 @@ class GTApi
         try
         {
             // GetHbitmap creates a separate GDI bitmap owned by this method, which is freed with
-            // DeleteObject once the native call has returned.
+            // DeleteObject once the native call has returned or thrown.
             IntPtr hBitmap = bitmap.GetHbitmap();
-            int rc = _PrintBitmap(szPrinter, Option, rcImage, hBitmap);
-            DeleteObject(hBitmap);
-            return rc;
+            try
+            {
+                return _PrintBitmap(szPrinter, Option, rcImage, hBitmap);
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
+            }
         }
         catch
         {

@@ -38,9 +38,11 @@ namespace FilmPrint
             if (getStatus)
             {
                 // getStatus is the loop condition; clearing it lets the loop leave after its
-                // current delay or retry.
+                // current delay or retry, which WaitTaskEnd waits for.
                 getStatus = false;
                 WaitTaskEnd();
+                // A read that ended meanwhile set it again.
+                doMonitor = false;
             }
         }
         
@@ -71,7 +73,7 @@ namespace FilmPrint
         }
 
         // センサ一情報取得中
-        private async void Fetching(Action<ErrCode> showErrMessage)
+        private async Task Fetching(Action<ErrCode> showErrMessage)
         {
             // errCnt is local and raised at most once, so with RETRY_NUM at 5 the Stop branch
             // below is never reached.
@@ -151,9 +153,9 @@ namespace FilmPrint
             return false;
         }
 
-        private async void WaitTaskEnd()
+        private void WaitTaskEnd()
         {
-            await stsTask;
+            stsTask.Wait();
         }
     }
 }

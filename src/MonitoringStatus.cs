@@ -63,8 +63,8 @@ namespace FilmPrint
                 msg += "\r\n\r\n";
 
                 // The status event is raised off the UI thread, so the text box is updated through
-                // Invoke.
-                this.Invoke((MethodInvoker)(() =>
+                // BeginInvoke, which does not wait for a UI thread that waits in Monitoring.Stop.
+                this.BeginInvoke((MethodInvoker)(() =>
                 {
                     this.textBox1.AppendText(msg);
                 }));

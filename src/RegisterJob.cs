@@ -34,10 +34,9 @@ namespace FilmPrint
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "ARP|*.arxpr";
-            ofd.ShowDialog();
-            // Cancelling leaves FileName empty and clears the box, which ButtonAdd_Click then
-            // rejects.
-            TextBoxFileName.Text = ofd.FileName;
+            // Cancelling keeps the path already in the box.
+            if (ofd.ShowDialog() == DialogResult.OK)
+                TextBoxFileName.Text = ofd.FileName;
         }
     }
 }

@@ -209,55 +209,56 @@ namespace FilmPrint
             if (!File.Exists(path))
                 return ErrCode.FILE_OPEN;
 
-            StreamReader sr = new StreamReader(path);
-            while (!sr.EndOfStream)
+            using (StreamReader sr = new StreamReader(path))
             {
-                string record = sr.ReadLine();
-                // Plain split on commas, so values are not unquoted.
-                string[] recArray = record.Split(',');
-                var itemList = new List<string>();
-                itemList.AddRange(recArray);
-
-                switch (itemList.First())
+                while (!sr.EndOfStream)
                 {
-                    case "\"Printer Status\"":
-                        SetPrinterStatus(itemList);
-                        break;
-                    case "\"Platen Status\"":
-                        SetPlatenStatus(itemList);
-                        break;
-                    case "\"Fatal Error\"":
-                        SetFatalError(itemList);
-                        break;
-                    case "\"Fatal Error2\"":
-                        SetFatalError2(itemList);
-                        break;
-                    case "\"Usal Error\"":
-                        SetUsalError(itemList);
-                        break;
-                    case "\"Wait OK\"":
-                        SetWaitOK(itemList);
-                        break;
-                    case "\"Wait OK2\"":
-                        SetWaitOK2(itemList);
-                        break;
-                    case "\"Warning\"":
-                        SetWarning(itemList);
-                        break;
-                    case "\"Current File\"":
-                        SetCurrentFile(itemList);
-                        break;
-                    case "\"Current JobID\"":
-                        SetCurrentJobID(itemList);
-                        break;
-                    case "\"End Status\"":
-                        SetEndStatus(itemList);
-                        break;
-                    default:
-                        break;
+                    string record = sr.ReadLine();
+                    // Plain split on commas, so values are not unquoted.
+                    string[] recArray = record.Split(',');
+                    var itemList = new List<string>();
+                    itemList.AddRange(recArray);
+
+                    switch (itemList.First())
+                    {
+                        case "\"Printer Status\"":
+                            SetPrinterStatus(itemList);
+                            break;
+                        case "\"Platen Status\"":
+                            SetPlatenStatus(itemList);
+                            break;
+                        case "\"Fatal Error\"":
+                            SetFatalError(itemList);
+                            break;
+                        case "\"Fatal Error2\"":
+                            SetFatalError2(itemList);
+                            break;
+                        case "\"Usal Error\"":
+                            SetUsalError(itemList);
+                            break;
+                        case "\"Wait OK\"":
+                            SetWaitOK(itemList);
+                            break;
+                        case "\"Wait OK2\"":
+                            SetWaitOK2(itemList);
+                            break;
+                        case "\"Warning\"":
+                            SetWarning(itemList);
+                            break;
+                        case "\"Current File\"":
+                            SetCurrentFile(itemList);
+                            break;
+                        case "\"Current JobID\"":
+                            SetCurrentJobID(itemList);
+                            break;
+                        case "\"End Status\"":
+                            SetEndStatus(itemList);
+                            break;
+                        default:
+                            break;
+                    }
                 }
             }
-            sr.Close();
             return ErrCode.NO_ERROR;
         }
         private void SetPrinterStatus(List<string> lists)

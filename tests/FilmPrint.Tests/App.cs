@@ -36,6 +36,8 @@ namespace FilmPrint.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
             Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", Printers);
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // A control touched off the thread that made it throws, as on Windows under a debugger.
+            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
             UiThread = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
             UiThread.SetApartmentState(ApartmentState.STA);
             UiThread.Start();

@@ -182,9 +182,23 @@ namespace FilmPrint.Tests
         {
             string first = app.AddJob(2);
             string second = app.AddJob(1);
+            // A remote start that fails gives the buttons back: the listed printer is gone.
+            Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", "Sheet Printer");
+            try
+            {
+                Assert.Equal((int)ErrCode.GET_STATUS_FAILED, app.Remote.StartFilmPrint("Roll Printer A"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", App.Printers);
+            }
+            Assert.True(app.Ui(() => app.Control<Button>("ButtonStart").Enabled));
+
             Assert.Equal(0, app.Remote.StartFilmPrint("Roll Printer A"));
             Assert.StartsWith("1,", app.Status());
             Assert.Equal("Processing", app.StatusBox());
+            Assert.Equal((int)ErrCode.SFP_ALREADY_PROCESSING, app.Remote.StartFilmPrint("Roll Printer A"));
+            Assert.True(app.Ui(() => app.Control<Button>("ButtonPause").Enabled));
 
             App.WaitFor(() => Rows().Length == 0);
             string log = app.Log();
@@ -268,6 +282,8 @@ namespace FilmPrint.Tests
                 App.WaitFor(() => app.Status().StartsWith("2,"));
                 App.WaitFor(() => app.StatusBox() == "Error\r\n" + CommonLocal.GetErrorMessage(ErrCode.IS_ERROR));
                 App.WaitFor(() => app.Ui(() => app.Control<Button>("ButtonClearJob").Enabled));
+                Assert.Equal((int)ErrCode.SFP_IS_ERROR, app.Remote.StartFilmPrint(Common.VIRTUAL_PRINTER));
+                Assert.True(app.Ui(() => app.Control<Button>("ButtonClearJob").Enabled));
             }
             finally
             {
@@ -275,6 +291,29 @@ namespace FilmPrint.Tests
             }
             App.WaitFor(() => app.Status().StartsWith("0,"));
             App.WaitFor(() => app.StatusBox() == "Pause");
+        }
+
+        [Fact]
+        public void MonitoringStopWaitsForTheStatusReadInFlight()
+        {
+            // Stop comes while a status read (with its event handler) is in flight.
+            var reading = new System.Threading.ManualResetEventSlim();
+            bool readDone = false;
+            EventHandler slowRead = (sender, e) => { reading.Set(); System.Threading.Thread.Sleep(1000); readDone = true; };
+            CommonLocal.status.GetStatusEvent += slowRead;
+            try
+            {
+                CommonLocal.monitoring.Start("Roll Printer A", code => { });
+                Assert.True(reading.Wait(10000));
+                CommonLocal.monitoring.Stop();
+                Assert.True(readDone);
+                System.Threading.Thread.Sleep(1500);
+                Assert.False(CommonLocal.monitoring.StatusComplated());
+            }
+            finally
+            {
+                CommonLocal.status.GetStatusEvent -= slowRead;
+            }
         }
 
         [Fact]
