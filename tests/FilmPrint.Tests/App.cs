@@ -46,6 +46,20 @@ namespace FilmPrint.Tests
             Remote = (RemoteFilmPrint)Activator.GetObject(typeof(RemoteFilmPrint), "ipc://FilmPrintProcess/FilmPrint");
         }
 
+        /// <summary>Runs the call with these printers installed, then installs the fixture's again.</summary>
+        public static void WithPrinters(string printers, Action call)
+        {
+            Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", printers);
+            try
+            {
+                call();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", Printers);
+            }
+        }
+
         public static T WaitFor<T>(Func<T> probe, int seconds = 60)
         {
             var watch = Stopwatch.StartNew();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Xunit.Abstractions;
@@ -69,16 +70,11 @@ namespace FilmPrint.Tests
             Assert.Equal(new[] { "Roll Printer A", "Roll Printer B" }, Printers());
             Assert.Equal("Roll Printer A", app.Ui(() => app.Control<ComboBox>("ComboBoxPrinters").SelectedItem));
 
-            Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", "Sheet Printer;Roll Printer B");
-            try
+            App.WithPrinters("Sheet Printer;Roll Printer B", () =>
             {
                 app.Ui(() => app.Control<Button>("ButtonSearch").PerformClick());
                 Assert.Equal(new[] { "Roll Printer B" }, Printers());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", App.Printers);
-            }
+            });
         }
 
         [Fact]
@@ -183,15 +179,8 @@ namespace FilmPrint.Tests
             string first = app.AddJob(2);
             string second = app.AddJob(1);
             // A remote start that fails gives the buttons back: the listed printer is gone.
-            Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", "Sheet Printer");
-            try
-            {
-                Assert.Equal((int)ErrCode.GET_STATUS_FAILED, app.Remote.StartFilmPrint("Roll Printer A"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("GTXPRO_PRINTERS", App.Printers);
-            }
+            App.WithPrinters("Sheet Printer", () =>
+                Assert.Equal((int)ErrCode.GET_STATUS_FAILED, app.Remote.StartFilmPrint("Roll Printer A")));
             Assert.True(app.Ui(() => app.Control<Button>("ButtonStart").Enabled));
 
             Assert.Equal(0, app.Remote.StartFilmPrint("Roll Printer A"));
@@ -297,9 +286,9 @@ namespace FilmPrint.Tests
         public void MonitoringStopWaitsForTheStatusReadInFlight()
         {
             // Stop comes while a status read (with its event handler) is in flight.
-            var reading = new System.Threading.ManualResetEventSlim();
+            var reading = new ManualResetEventSlim();
             bool readDone = false;
-            EventHandler slowRead = (sender, e) => { reading.Set(); System.Threading.Thread.Sleep(1000); readDone = true; };
+            EventHandler slowRead = (sender, e) => { reading.Set(); Thread.Sleep(1000); readDone = true; };
             CommonLocal.status.GetStatusEvent += slowRead;
             try
             {
@@ -307,7 +296,7 @@ namespace FilmPrint.Tests
                 Assert.True(reading.Wait(10000));
                 CommonLocal.monitoring.Stop();
                 Assert.True(readDone);
-                System.Threading.Thread.Sleep(1500);
+                Thread.Sleep(1500);
                 Assert.False(CommonLocal.monitoring.StatusComplated());
             }
             finally
